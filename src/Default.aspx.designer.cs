@@ -2,6 +2,7 @@ public partial class _Default
 {
     protected System.Web.UI.HtmlControls.HtmlHead Head1;
     protected System.Web.UI.WebControls.TextBox word;
+    protected System.Web.UI.WebControls.Button Button1;
     protected System.Web.UI.WebControls.Button Button2;
     protected System.Web.UI.WebControls.TextBox code;
     protected System.Web.UI.WebControls.TextBox tbColor1;
