@@ -545,9 +545,9 @@ public partial class _Default : System.Web.UI.Page
                         for (int i = 1; i < colornum; i++)
                         {
                             // Each insert position counts the markers already inserted. For 10
-                            // characters and 4 colours, zzz is 3 and inserts land at 3 and 6,
-                            // giving segments of 3, 2 and 5 characters.
-                            sb.Insert(zzz * i, "Ψ");
+                            // characters and 4 colours, zzz is 3 and inserts land at 3 and 7,
+                            // giving segments of 3, 3 and 4 characters.
+                            sb.Insert(zzz * i + i - 1, "Ψ");
                         }
                         code.Text = "";
                         string cc9 = sb.ToString();
