@@ -8,7 +8,7 @@ fastcgi-mono-server4 /applications=/:"$PWD/src" /socket=tcp:127.0.0.1:9000 > log
 mono_pid=$!
 nginx -p "$PWD/" -c nginx.conf -e logs/error.log &
 nginx_pid=$!
-trap 'kill $nginx_pid $mono_pid 2>/dev/null' EXIT
+trap 'kill $nginx_pid $mono_pid 2>/dev/null; wait' EXIT
 trap 'exit 0' INT TERM
 echo "http://127.0.0.1:8080/Default.aspx"
 wait
