@@ -2,7 +2,41 @@
 <!DOCTYPE html>
 <html>
 <head id="Head1" runat="server">
+    <meta charset="utf-8" />
     <title>彩色文字代码生成</title>
+    <script type="text/javascript">
+        var selected = null;
+        function selectOnclick(obj) {
+            obj.select();
+            selected = obj;
+        }
+        function selectout() {
+            if (selected) selected.setSelectionRange(0, 0);
+            selected = null;
+        }
+        var picker = null;
+        function GetColor(box) {
+            if (!picker) {
+                picker = document.createElement("input");
+                picker.type = "color";
+                picker.style.cssText = "position:absolute;width:0;height:0;padding:0;border:0;opacity:0;";
+            }
+            box.parentNode.insertBefore(picker, box.nextSibling);
+            picker.value = box.value;
+            picker.onchange = function () {
+                box.value = picker.value.toUpperCase();
+                box.style.background = box.value;
+                box.style.color = box.value;
+            };
+            picker.click();
+        }
+        window.onload = function () {
+            var inputs = document.getElementsByTagName("input");
+            for (var i = 0; i < inputs.length; i++)
+                if (inputs[i].getAttribute("alt") == "clrDlg")
+                    inputs[i].onclick = function () { GetColor(this); };
+        };
+    </script>
 </head>
 <body>
     <form id="form1" runat="server">
