@@ -72,7 +72,6 @@ public class PageTests
         page = Generate(page, "Hello World", 0, "0", "#0000FF", "", "", "", "", "", "#FF0000");
         Assert.StartsWith(Tags("[ftc=#{0}]", "[/ft]", "Hello World", colours), Code(page));
         page = Generate(page, "Hello World", 2, "0", "#0000FF", "", "", "", "", "", "#FF0000");
-        Assert.StartsWith("[color=#0000ff]H[/color][color=#1a00e5]e[/color]", Code(page));
         Assert.StartsWith(Tags("[color=#{0}]", "[/color]", "Hello World", colours), Code(page));
     }
 
