@@ -362,7 +362,7 @@ public partial class _Default : System.Web.UI.Page
     /// <returns></returns>
     private string ColorFont(string word, string startColor, string endColor)
     {
-        // Each step is the sum of the start and end channel values divided by the length. For
+        // Each step is the difference of the start and end channel values divided by the length. For
         // example, 2E and 00 over 4 characters give 46 / 4 = 11 per character. The step is added
         // when start is below end and subtracted otherwise.
         StringBuilder sb = new StringBuilder();
@@ -379,9 +379,9 @@ public partial class _Default : System.Web.UI.Page
         int gstart_int = Convert.ToInt16(gstart, 16);
         int bstart_int = Convert.ToInt16(bstart, 16);
 
-        int rend_int = rstart_int + Convert.ToInt16(rend, 16);
-        int gend_int = gstart_int + Convert.ToInt16(gend, 16);
-        int bend_int = bstart_int + Convert.ToInt16(bend, 16);
+        int rend_int = Math.Abs(Convert.ToInt16(rend, 16) - rstart_int);
+        int gend_int = Math.Abs(Convert.ToInt16(gend, 16) - gstart_int);
+        int bend_int = Math.Abs(Convert.ToInt16(bend, 16) - bstart_int);
 
         int max_int = word.Length;
 
@@ -430,7 +430,7 @@ public partial class _Default : System.Web.UI.Page
     protected void Button1_Click(object sender, EventArgs e)
     {
         // Uses only the first three colour boxes. The colour list and the split text are written
-        // straight into the response, HTML-encoded.
+        // straight into the response, HTML-encoded, then each segment's coloured markup.
         string colar = tbColor1.Text + "," + tbColor2.Text + "," + tbColor3.Text;
 
         Response.Write(HttpUtility.HtmlEncode(colar));
@@ -445,6 +445,11 @@ public partial class _Default : System.Web.UI.Page
         int colornum = cc2.Length - 1;
         //取得你输入的总字数
         int kk = word.Text.Length;
+        if (colornum == 0 || colornum > kk)
+        {
+            Response.Write("颜色分割点设置过多，但字数过少！");
+            return;
+        }
         //算出占比
         int zzz = kk / colornum;
 
@@ -464,6 +469,7 @@ public partial class _Default : System.Web.UI.Page
         {
             //根据句子的分割参数传进函数取得他们的效果标记
             string cod2 = ColorFont(cc10[i], cc2[i], cc2[i + 1]);
+            Response.Write(cod2);
         }
 
     }
@@ -529,7 +535,7 @@ public partial class _Default : System.Web.UI.Page
 
                     // colornum is the number of segments, one fewer than the colours. Segment i
                     // grades from colour i to colour i+1, and each needs at least one character.
-                    if (colornum <= kk)
+                    if (colornum > 0 && colornum <= kk)
                     {
 
                         //算出占比
@@ -540,7 +546,7 @@ public partial class _Default : System.Web.UI.Page
                         //将句子赋值给构造对象
                         sb.Append(word.Text);
                         //替换掉系统自带的分割比例标识，否则会产生替换bug
-                        sb = sb.Replace("Ψ", "〖⒛】");
+                        sb = sb.Replace("Ψ", "\uE000");
 
                         for (int i = 1; i < colornum; i++)
                         {
@@ -555,7 +561,7 @@ public partial class _Default : System.Web.UI.Page
                         for (int i = 0; i < colornum; i++)
                         {
                             //根据句子的分割参数传进函数取得他们的效果标记
-                            string cc13 = cc10[i].Replace("〖⒛】", "Ψ");
+                            string cc13 = cc10[i].Replace("\uE000", "Ψ");
                             // The selected list value picks the output format, while the preview
                             // always uses HTML (type 1). The escaped Ψ is restored before grading.
                             string cod2 = ShowColorFont(cc13, cc2[i], cc2[i + 1], int.Parse(RadioButtonList1.SelectedValue));

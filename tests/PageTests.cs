@@ -94,6 +94,13 @@ public class PageTests
     }
 
     [Fact]
+    public void MarkerCharacterInTheTextStaysWhole()
+    {
+        string code = Code(Generate(Get(), "Ψ的", 2, "0", "#0000FF", "#00FF00", "", "", "", "", "#FF0000"));
+        Assert.StartsWith("[color=#00ff00]Ψ[/color][color=#ff0000]的[/color]", code);
+    }
+
+    [Fact]
     public void RainbowCyclesTheColours()
     {
         string page = Generate(Get(), "ABCD", 2, "1", "#FF0000", "", "", "#00FF00", "", "", "#0000FF");
@@ -105,6 +112,7 @@ public class PageTests
     {
         Assert.Equal("<br>抱歉，字数不能超过3000字！", Preview(Generate(Get(), new string('a', 3001), 2, "0", "#0000FF", "", "", "", "", "", "#FF0000")));
         Assert.Equal("<br>颜色分割点设置过多，但字数过少！", Preview(Generate(Get(), "A", 2, "0", "#0000FF", "#00FF00", "", "", "", "", "#FF0000")));
+        Assert.Equal("<br>颜色分割点设置过多，但字数过少！", Preview(Generate(Get(), "ABC", 2, "0", "#0000FF", "", "", "", "", "", "")));
     }
 
     [Fact]
@@ -112,6 +120,8 @@ public class PageTests
     {
         string page = Post(Get(), new NameValueCollection { { "word", "ABCDEF" }, { "tbColor1", "#0000FF" }, { "tbColor2", "#00FF00" }, { "tbColor3", "#FF0000" }, { "theStyle", "0" }, { "RadioButtonList1", "0" }, { "Button1", "分段" } });
         Assert.StartsWith("#0000FF,#00FF00,#FF0000ABCΨDEF", page);
+        page = Post(Get(), new NameValueCollection { { "word", "ABCDEF" }, { "tbColor1", "#0000FF" }, { "tbColor2", "" }, { "tbColor3", "" }, { "theStyle", "0" }, { "RadioButtonList1", "0" }, { "Button1", "分段" } });
+        Assert.StartsWith("#0000FF,,颜色分割点设置过多，但字数过少！", page);
     }
 
     [Fact]
