@@ -17,7 +17,7 @@ public partial class _Default : System.Web.UI.Page
     
     string sC = "Pjob7m7LjzhWa1G+DFaJMg==";
 
-    protected void Page_Load(object sendColorer, EventArgs e)
+    protected void Page_Load(object sender, EventArgs e)
     {
         // These fields hold encrypted text and are decrypted on every request. Each postback
         // builds a new page object, so each one is decrypted once per instance.
