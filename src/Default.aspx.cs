@@ -379,16 +379,16 @@ public partial class _Default : System.Web.UI.Page
         int gstart_int = Convert.ToInt16(gstart, 16);
         int bstart_int = Convert.ToInt16(bstart, 16);
 
-        int rend_int = Math.Abs(Convert.ToInt16(rend, 16) - rstart_int);
-        int gend_int = Math.Abs(Convert.ToInt16(gend, 16) - gstart_int);
-        int bend_int = Math.Abs(Convert.ToInt16(bend, 16) - bstart_int);
+        int rdiff_int = Math.Abs(Convert.ToInt16(rend, 16) - rstart_int);
+        int gdiff_int = Math.Abs(Convert.ToInt16(gend, 16) - gstart_int);
+        int bdiff_int = Math.Abs(Convert.ToInt16(bend, 16) - bstart_int);
 
         int max_int = word.Length;
 
         // An empty word gives a zero divisor here.
-        int r_div = DivisionAll(rend_int, max_int);
-        int g_div = DivisionAll(gend_int, max_int);
-        int b_div = DivisionAll(bend_int, max_int);
+        int r_div = DivisionAll(rdiff_int, max_int);
+        int g_div = DivisionAll(gdiff_int, max_int);
+        int b_div = DivisionAll(bdiff_int, max_int);
 
         for (int i = 0; i < max_int; i++)
         {
@@ -417,10 +417,10 @@ public partial class _Default : System.Web.UI.Page
                 bstart_int -= b_div;
             }
 
-            string bb = AddZero(Convert.ToString(rstart_int, 16))
+            string color = AddZero(Convert.ToString(rstart_int, 16))
                 + AddZero(Convert.ToString(gstart_int, 16))
                 + AddZero(Convert.ToString(bstart_int, 16));
-            sb.Append("<font color='#" + bb + "'>" + HtmlText(word[i].ToString()) + "</font>");
+            sb.Append("<font color='#" + color + "'>" + HtmlText(word[i].ToString()) + "</font>");
         }
         return sb.ToString();
     }
