@@ -431,45 +431,40 @@ public partial class _Default : System.Web.UI.Page
     {
         // Uses only the first three colour boxes. The colour list and the split text are written
         // straight into the response, HTML-encoded, then each segment's coloured markup.
-        string colar = tbColor1.Text + "," + tbColor2.Text + "," + tbColor3.Text;
+        string colorList = tbColor1.Text + "," + tbColor2.Text + "," + tbColor3.Text;
 
-        Response.Write(HttpUtility.HtmlEncode(colar));
+        Response.Write(HttpUtility.HtmlEncode(colorList));
 
-        string cc1 = colar.Replace("#", "");
-
-        string[] cc2 = cc1.Split(',');
+        string[] colors = colorList.Replace("#", "").Split(',');
         //把颜色元素出现的空值去掉
-        string cc5 = SplitNull(cc2);
-        cc2 = cc5.Split(',');
+        colors = SplitNull(colors).Split(',');
         //取得你颜色的个数
-        int colornum = cc2.Length - 1;
+        int colornum = colors.Length - 1;
         //取得你输入的总字数
-        int kk = word.Text.Length;
-        if (colornum == 0 || colornum > kk)
+        int wordLength = word.Text.Length;
+        if (colornum == 0 || colornum > wordLength)
         {
             Response.Write("颜色分割点设置过多，但字数过少！");
             return;
         }
         //算出占比
-        int zzz = kk / colornum;
+        int segmentLength = wordLength / colornum;
 
         //定义字符串构造
         StringBuilder sb = new StringBuilder();
         sb.Append(word.Text);
         for (int i = 1; i < colornum; i++)
         {
-            sb.Insert(zzz * i, "Ψ");
+            sb.Insert(segmentLength * i, "Ψ");
         }
 
         Response.Write(HttpUtility.HtmlEncode(sb.ToString()));
 
-        string cc9 = sb.ToString();
-        string[] cc10 = cc9.Split('Ψ');
+        string[] segments = sb.ToString().Split('Ψ');
         for (int i = 0; i < colornum; i++)
         {
             //根据句子的分割参数传进函数取得他们的效果标记
-            string cod2 = ColorFont(cc10[i], cc2[i], cc2[i + 1]);
-            Response.Write(cod2);
+            Response.Write(ColorFont(segments[i], colors[i], colors[i + 1]));
         }
 
     }
@@ -514,32 +509,29 @@ public partial class _Default : System.Web.UI.Page
         {
             // All seven boxes are joined. Then '#' is stripped and empty boxes are dropped by
             // SplitNull, so only filled colours count.
-            string colar = tbColor1.Text + "," + tbColor2.Text + "," + tbColor3.Text + "," + tbColor4.Text + "," + tbColor5.Text + "," + tbColor6.Text + "," + tbColor7.Text;
+            string colorList = tbColor1.Text + "," + tbColor2.Text + "," + tbColor3.Text + "," + tbColor4.Text + "," + tbColor5.Text + "," + tbColor6.Text + "," + tbColor7.Text;
 
-            string cc1 = colar.Replace("#", "");
-
-            string[] cc2 = cc1.Split(',');
+            string[] colors = colorList.Replace("#", "").Split(',');
             //把颜色元素出现的空值去掉
-            string cc5 = SplitNull(cc2);
-            cc2 = cc5.Split(',');
+            colors = SplitNull(colors).Split(',');
 
             pre.Text = "<br><b>效果预览</b><br>";
 
             if (theStyle.SelectedValue == "0")
             {
                 //取得你颜色的个数
-                int colornum = cc2.Length - 1;
+                int colornum = colors.Length - 1;
                 {
                     //取得你输入的总字数
-                    int kk = this.word.Text.Length;
+                    int wordLength = this.word.Text.Length;
 
                     // colornum is the number of segments, one fewer than the colours. Segment i
                     // grades from colour i to colour i+1, and each needs at least one character.
-                    if (colornum > 0 && colornum <= kk)
+                    if (colornum > 0 && colornum <= wordLength)
                     {
 
                         //算出占比
-                        int zzz = kk / colornum;
+                        int segmentLength = wordLength / colornum;
 
                         //定义字符串构造
                         StringBuilder sb = new StringBuilder();
@@ -551,23 +543,20 @@ public partial class _Default : System.Web.UI.Page
                         for (int i = 1; i < colornum; i++)
                         {
                             // Each insert position counts the markers already inserted. For 10
-                            // characters and 4 colours, zzz is 3 and inserts land at 3 and 7,
-                            // giving segments of 3, 3 and 4 characters.
-                            sb.Insert(zzz * i + i - 1, "Ψ");
+                            // characters and 4 colours, segmentLength is 3 and inserts land at 3
+                            // and 7, giving segments of 3, 3 and 4 characters.
+                            sb.Insert(segmentLength * i + i - 1, "Ψ");
                         }
                         code.Text = "";
-                        string cc9 = sb.ToString();
-                        string[] cc10 = cc9.Split('Ψ');
+                        string[] segments = sb.ToString().Split('Ψ');
                         for (int i = 0; i < colornum; i++)
                         {
                             //根据句子的分割参数传进函数取得他们的效果标记
-                            string cc13 = cc10[i].Replace("\uE000", "Ψ");
+                            string segment = segments[i].Replace("\uE000", "Ψ");
                             // The selected list value picks the output format, while the preview
                             // always uses HTML (type 1). The escaped Ψ is restored before grading.
-                            string cod2 = ShowColorFont(cc13, cc2[i], cc2[i + 1], int.Parse(RadioButtonList1.SelectedValue));
-                            this.code.Text += cod2;
-                            pre.Text += ShowColorFont(cc13, cc2[i], cc2[i + 1], 1);
-                            cc13 = null;
+                            this.code.Text += ShowColorFont(segment, colors[i], colors[i + 1], int.Parse(RadioButtonList1.SelectedValue));
+                            pre.Text += ShowColorFont(segment, colors[i], colors[i + 1], 1);
                         }
                     }
                     else
@@ -578,9 +567,9 @@ public partial class _Default : System.Web.UI.Page
             }
             else
             {
-                code.Text = ShowRainbow(this.word.Text, cc2, int.Parse(RadioButtonList1.SelectedValue));
+                code.Text = ShowRainbow(this.word.Text, colors, int.Parse(RadioButtonList1.SelectedValue));
 
-                pre.Text += ShowRainbow(word.Text, cc2, 1);
+                pre.Text += ShowRainbow(word.Text, colors, 1);
             }
             // The notice and timing are added only when the segment error was not set. The check
             // compares the whole preview text.
