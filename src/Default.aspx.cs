@@ -169,9 +169,6 @@ public partial class _Default : System.Web.UI.Page
                 default: break;
             }
         }
-        r = null;
-        g = null;
-        b = null;
         return sb.ToString();
     }
 
@@ -491,7 +488,7 @@ public partial class _Default : System.Web.UI.Page
             }
         }
         //返回去掉最后一个“，”的效果
-        return s.TrimEnd(",".ToString().ToCharArray());
+        return s.TrimEnd(',');
     }
     #endregion
 
